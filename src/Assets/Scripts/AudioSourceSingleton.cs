@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AudioSourceSingleton : MonoBehaviour
+{
+    public static AudioSourceSingleton Instance;
+}

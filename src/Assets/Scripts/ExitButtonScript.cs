@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class ExitButtonScript : MonoBehaviour
+{
+    public void OnButtonClick()
+    {
+        SceneManager.LoadScene("Main Menu");
+        AudioManagerScript.Instance.PlayMainMenuMusic();
+
+    }
+}

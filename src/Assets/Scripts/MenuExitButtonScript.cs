@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class MenuExitButtonScript : MonoBehaviour
+{
+    public void OnButtonClick()
+    {
+        Application.Quit();
+    }
+}

@@ -1,0 +1,77 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SoundButton : MonoBehaviour
+{
+    public Image soundButtonImage;
+    public Sprite soundOnSprite;
+    public Sprite soundOffSprite;
+    public Slider volumeSlider;
+    public string Name;
+
+    void Start()
+    {
+        // Initialize the sound button and slider based on the current mute state of the AudioManagerScript.Instance
+        soundButtonImage.sprite = AudioManagerScript.Instance.musicSource.mute ? soundOnSprite : soundOffSprite;
+
+        if (Name == "music")
+        {
+            volumeSlider.value = AudioManagerScript.Instance.GetMusicVolume();
+        }
+
+        else if (Name == "sound")
+        {
+            volumeSlider.value = AudioManagerScript.Instance.GetSoundVolume();
+        }
+
+        else
+        {
+            volumeSlider.value = AudioManagerScript.Instance.GetMainVolume();
+        }
+    }
+
+    void Update()
+    {
+        if (Name == "music")
+        {   
+            soundButtonImage.sprite = AudioManagerScript.Instance.musicSource.mute || AudioManagerScript.Instance.GetMainMute() ? soundOnSprite : soundOffSprite;
+        }
+
+        else if (Name == "sound")
+        {
+            soundButtonImage.sprite = AudioManagerScript.Instance.soundSource.mute || AudioManagerScript.Instance.GetMainMute() ? soundOnSprite : soundOffSprite;
+        }
+        else
+        {
+            soundButtonImage.sprite = AudioManagerScript.Instance.GetMainMute() ? soundOnSprite : soundOffSprite;
+        }
+    }
+
+    public void OnButtonClickMusic(){
+        AudioManagerScript.Instance.ToggleMusicMute();
+    }
+
+    public void OnButtonClickSound(){
+        AudioManagerScript.Instance.ToggleSoundMute();
+    }
+
+    public void OnButtonClickMain(){
+        AudioManagerScript.Instance.ToggleMainMute();
+    }
+
+    public void SetMusicVolumeFromSlider()
+    {
+        AudioManagerScript.Instance.SetMusicVolume(volumeSlider.value);
+    }
+
+    public void SetSoundVolumeFromSlider()
+    {
+        AudioManagerScript.Instance.SetSoundVolume(volumeSlider.value);
+    }
+
+    public void SetMainVolumeFromSlider()
+    {
+        AudioManagerScript.Instance.SetMainVolume(volumeSlider.value);
+    }
+
+}
