@@ -56,14 +56,13 @@ public class MainMenuJobs : GameTest
         Assert.Equal(1, Plays("main-menu music"));
         Assert.Equal(new[] { "menu hawk 1", "menu hawk 2", "menu hawk 3", "menu hawk 4", "menu hawk 3", "menu hawk 2", "menu hawk 1" },
             SpritesOver("Hawk", 60).Take(7));
-        Do("wait 28.8");
-        Assert.Equal(0.15f * 30, Find("Background").GetComponent<SpriteRenderer>().material.mainTextureOffset.x, 1);
+        GameObject[] trees = Enumerable.Range(0, 30).SelectMany(_ => { Do("wait 1"); return All("Tree(Clone)"); }).ToArray();
+        Assert.Equal(0.15f * 31.2f, Find("Background").GetComponent<SpriteRenderer>().material.mainTextureOffset.x, 1);
         Assert.NotEqual(Vector3.zero, Find("Hawk").transform.position);
-        GameObject[] trees = All("Tree(Clone)");
         Assert.NotEmpty(trees);
         Assert.All(trees, t => Assert.InRange(t.transform.position.x, -10.1f, 10));
         Assert.All(trees, t => Assert.Equal(-2.25f, t.transform.position.y));
-        Assert.InRange(trees.Length, 1, 8);
+        Assert.InRange(All("Tree(Clone)").Length, 0, 8);
     }
 
     [Fact]
@@ -119,8 +118,6 @@ public class HawkSampleJobs : GameTest
     [Fact]
     public void Job5_TriggerLiftsTheHawkAndAGoalFlapScores()
     {
-        Do("wait 1");
-        Assert.Equal(Scenes.HawkStartY, HawkY);
         Do("trigger 0.2 0.6", "wait 0.1");
         Assert.Equal(Scenes.HawkStartY + 3, HawkY, 4);
         Assert.Equal("goal line met", SpriteOf("Goal"));

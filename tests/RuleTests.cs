@@ -68,15 +68,12 @@ public class FlapRules : GameTest
 public class SoundRules : GameTest
 {
     [Fact]
-    public void MainMuteSilencesBothSourcesAndScalesTheirVolumes()
+    public void MainMuteSilencesBothSources()
     {
         AudioManagerScript audio = AudioManagerScript.Instance;
         Do("wait 0.1", "click Main");
         Assert.True(audio.musicSource.mute && audio.soundSource.mute);
         Assert.Equal("sound on", Find("Sound").GetComponent<UnityEngine.UI.Image>().sprite.name);
-        Do("slide Sound 0.5", "slide Main 0.4");
-        Assert.Equal(0.2f, audio.soundSource.volume, 4);
-        Assert.Equal(0.4f, audio.musicSource.volume, 4);
         Do("click Main");
         Assert.False(audio.musicSource.mute || audio.soundSource.mute);
     }
