@@ -104,7 +104,7 @@ public static class Program
             + (r.sortingOrder != 0 ? $", order {r.sortingOrder}" : "")
             + (r.material.mainTextureOffset.x != 0 ? $", texture offset {r.material.mainTextureOffset}" : ""),
         Text t => $"; text \"{t.text}\"",
-        Image i => $"; image {i.sprite?.name}",
+        Image i => $"; image {i.sprite?.name ?? "none"}",
         Slider s => $"; slider {s.value:0.00}",
         AudioSource a => $"; audio {a.clip?.name ?? "none"} at volume {a.volume:0.00}{(a.mute ? ", muted" : "")}",
         _ => "",
