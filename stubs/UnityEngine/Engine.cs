@@ -2,6 +2,7 @@
 // It loads scenes from the builders the host registers, runs frames of a given length with Unity's order
 // (Start, Update, coroutines, then destroys and scene loads at the end of the frame) and feeds the input.
 // Nothing is rendered and no sound is played: the host shows the objects as text, AudioSource prints a line.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.InputSystem;
@@ -93,14 +94,13 @@ namespace UnityEngine
         {
             gameObject.live = true;
             objects.Add(gameObject);
-            if (!building) WakeAll();
+            if (!building && gameObject.activeInHierarchy) Array.ForEach(gameObject.GetComponents<MonoBehaviour>(), Wake);
         }
 
         // Awake, then OnEnable, for each component of an active object that has not woken yet.
         internal static void WakeAll()
         {
-            foreach (var behaviour in objects.ToArray().Where(o => o.activeInHierarchy)
-                         .SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(b => !b.awake))
+            foreach (var behaviour in Behaviours().Where(b => !b.awake))
                 Wake(behaviour);
         }
 
