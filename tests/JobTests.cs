@@ -106,6 +106,14 @@ public class MainMenuJobs : GameTest
         Assert.Equal(0.5f, Find("Music").GetComponent<Slider>().value);
         Assert.Equal(0.4f, Find("Main").GetComponent<Slider>().value);
         Assert.Equal(1f, Find("Sound").GetComponent<Slider>().value);
+
+        // A new launch: a new audio manager wakes to the saved settings.
+        UnityEngine.Object.Destroy(audio.gameObject);
+        SceneManager.LoadScene("Main Menu");
+        Do("wait 0.1");
+        Assert.True(AudioManagerScript.Instance.soundSource.mute);
+        Assert.Equal(0.2f, AudioManagerScript.Instance.musicSource.volume, 4);
+        Assert.Equal(0.4f, Find("Main").GetComponent<Slider>().value);
     }
 }
 

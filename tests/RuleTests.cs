@@ -68,13 +68,14 @@ public class FlapRules : GameTest
 public class SoundRules : GameTest
 {
     [Fact]
-    public void MainMuteSilencesBothSources()
+    public void MainMuteSilencesBothSourcesAndItsUnmuteKeepsTheirOwnMutes()
     {
         AudioManagerScript audio = AudioManagerScript.Instance;
-        Do("wait 0.1", "click Main");
+        Do("wait 0.1", "click Music", "click Main");
         Assert.True(audio.musicSource.mute && audio.soundSource.mute);
         Assert.Equal("sound on", Find("Sound").GetComponent<UnityEngine.UI.Image>().sprite.name);
         Do("click Main");
-        Assert.False(audio.musicSource.mute || audio.soundSource.mute);
+        Assert.True(audio.musicSource.mute);
+        Assert.False(audio.soundSource.mute);
     }
 }

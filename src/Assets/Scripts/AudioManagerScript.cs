@@ -10,9 +10,9 @@ public class AudioManagerScript : MonoBehaviour
     public AudioClip gameplayMusic;
     public AudioClip coinSound;
     public AudioClip goalSound;
-    private bool isMusicMuted = true;
-    private bool isSoundMuted = true;
-    private bool isMainMuted = true;
+    private bool isMusicMuted = false;
+    private bool isSoundMuted = false;
+    private bool isMainMuted = false;
     private float mainVolume = 1f;
     private float musicVolume = 1f;
     private float soundVolume = 1f;
@@ -31,7 +31,8 @@ public class AudioManagerScript : MonoBehaviour
             return;
         }
 
-        SetDefaultSettings();
+        if (!PlayerPrefs.HasKey("MainVolume"))
+            SetDefaultSettings();
 
         if (SceneManager.GetActiveScene() == SceneManager.GetSceneByName("Main Menu"))
             PlayMainMenuMusic();
@@ -99,13 +100,14 @@ public class AudioManagerScript : MonoBehaviour
         isSoundMuted = !isSoundMuted;
         soundSource.mute = isSoundMuted || isMainMuted;
         PlayerPrefs.SetInt("SoundMuted", isSoundMuted ? 1 : 0);
+        PlayerPrefs.Save();
     }
 
     public void ToggleMainMute()
     {
         isMainMuted = !isMainMuted;
-        musicSource.mute = isMainMuted;
-        soundSource.mute = isMainMuted;
+        musicSource.mute = isMusicMuted || isMainMuted;
+        soundSource.mute = isSoundMuted || isMainMuted;
         PlayerPrefs.SetInt("MainMuted", isMainMuted ? 1 : 0);
         PlayerPrefs.Save();
     }
@@ -148,9 +150,9 @@ public class AudioManagerScript : MonoBehaviour
 
     private void SetDefaultSettings()
     {
-        PlayerPrefs.SetInt("MusicMuted", isMusicMuted ? 0 : 1);
-        PlayerPrefs.SetInt("SoundMuted", isSoundMuted ? 0 : 1);
-        PlayerPrefs.SetInt("MainMuted", isMainMuted ? 0 : 1);
+        PlayerPrefs.SetInt("MusicMuted", isMusicMuted ? 1 : 0);
+        PlayerPrefs.SetInt("SoundMuted", isSoundMuted ? 1 : 0);
+        PlayerPrefs.SetInt("MainMuted", isMainMuted ? 1 : 0);
         PlayerPrefs.SetFloat("MusicVolume", musicVolume);
         PlayerPrefs.SetFloat("SoundVolume", soundVolume);
         PlayerPrefs.SetFloat("MainVolume", mainVolume);
