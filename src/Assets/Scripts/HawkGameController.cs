@@ -47,9 +47,9 @@ public class HawkGameController : MonoBehaviour
             Vector3 spawnPosition = new Vector3(randomX, randomY, 7f);
 
             GameObject spawnedObject = Instantiate(cloudPrefab, spawnPosition, Quaternion.identity);
-            CloudScript arrowScript = spawnedObject.GetComponent<CloudScript>();
-            if (arrowScript != null)
-                clouds.Add(arrowScript);
+            CloudScript cloudScript = spawnedObject.GetComponent<CloudScript>();
+            if (cloudScript != null)
+                clouds.Add(cloudScript);
             else
                 Debug.LogError("Spawned cloud does not have a CloudScript component!");
         }
@@ -164,14 +164,14 @@ public class HawkGameController : MonoBehaviour
         int numberOfClouds = Random.Range(1, 5);
         for (int i = 0; i < numberOfClouds; i++)
         {
-            float randomX = Random.Range(screenRightEdge, screenRightEdge + 2); ;
+            float randomX = Random.Range(screenRightEdge, screenRightEdge + 2);
             float randomY = Random.Range(screenBottomEdge, screenTopEdge);
             Vector3 spawnPosition = new Vector3(randomX, randomY, 7f);
 
             GameObject spawnedObject = Instantiate(cloudPrefab, spawnPosition, Quaternion.identity);
-            CloudScript arrowScript = spawnedObject.GetComponent<CloudScript>();
-            if (arrowScript != null)
-                clouds.Add(arrowScript);
+            CloudScript cloudScript = spawnedObject.GetComponent<CloudScript>();
+            if (cloudScript != null)
+                clouds.Add(cloudScript);
             else
                 Debug.LogError("Spawned cloud does not have a CloudScript component!");
         }
