@@ -8,14 +8,14 @@ public class CoinScript : MonoBehaviour
     public float moveSpeed = 2f;
     public List<Sprite> spriteAnimation;
     private float lifetime = 10f;
-    private SpriteRenderer mySprite;
+    private SpriteRenderer spriteRenderer;
     private int currentSpriteIndex = 0;
     private float creationTime;
 
     // Start is called before the first frame update
     void Start()
     {
-        mySprite = GetComponent<SpriteRenderer>();
+        spriteRenderer = GetComponent<SpriteRenderer>();
         creationTime = Time.time;
         StartCoroutine(Animate());
     }
@@ -30,7 +30,7 @@ public class CoinScript : MonoBehaviour
     {
         while (true)
         {
-            mySprite.sprite = spriteAnimation[currentSpriteIndex];
+            spriteRenderer.sprite = spriteAnimation[currentSpriteIndex];
             currentSpriteIndex = (spriteAnimation.Count <= currentSpriteIndex + 1) ? 0 : currentSpriteIndex + 1;
             yield return new WaitForSeconds(0.15f);
         }
