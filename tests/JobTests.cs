@@ -154,8 +154,12 @@ public class HawkSampleJobs : GameTest
     [Fact]
     public void Job7_CloudsFillTheSkyDriftLeftAndGoPastTheEdge()
     {
+        // A new load's first frame holds the clouds across the screen and the first batch, and no later one.
+        SceneManager.LoadScene("Hawk Sample");
+        Do("wait 0.0334");
         GameObject[] clouds = All("Cloud(Clone)");
         Assert.InRange(clouds.Length, 3 + 1, 9 + 4);
+        Do("wait 0.0167");
         Assert.All(clouds, c => Assert.Matches("cloud [123]", c.GetComponent<SpriteRenderer>().sprite.name));
         Assert.Contains(clouds, c => c.transform.position.x < 8.8f);
         float x = clouds[0].transform.position.x;
@@ -164,7 +168,7 @@ public class HawkSampleJobs : GameTest
         Do("wait 11");
         Assert.NotEmpty(All("Cloud(Clone)"));
         Assert.All(All("Cloud(Clone)"), c => Assert.InRange(c.transform.position.x, -10.95f, 10.9f));
-        Assert.Equal(0.1f * 12.1f, Find("Background").GetComponent<SpriteRenderer>().material.mainTextureOffset.x, 2);
+        Assert.Equal(0.1f * 12.03f, Find("Background").GetComponent<SpriteRenderer>().material.mainTextureOffset.x, 2);
     }
 
     [Fact]
